@@ -25,10 +25,10 @@ public class PedSelectorTests
     [Fact]
     public void AddonPedsListsApM()
     {
-        Assert.EndsWith("Addon Peds\n> addon_male\n  addon_female\n", Run("L\nEnter\n"));
         string output = Run("L\nEnter\n", false);
         Assert.StartsWith("Could not read AddonPeds XML list. Try to reinstall the mod!\n", output);
         Assert.EndsWith("Addon Peds\n", output); //!< and the submenu is empty
+        Assert.EndsWith("Addon Peds\n> addon_male\n  addon_female\n", Run("L\nEnter\n"));
     }
 
     [Fact]
