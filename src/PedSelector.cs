@@ -56,12 +56,12 @@ namespace PedSelector {
 
         public void AboutMenu(UIMenu Menu)
         {
-            UIMenuItem newMenu = new UIMenuItem("Info", "Mod Information");
-            Menu.AddItem(newMenu);
+            UIMenuItem infoItem = new UIMenuItem("Info", "Mod Information");
+            Menu.AddItem(infoItem);
 
             Menu.OnItemSelect += (sender, item, index) => //!< Handler for the item selected with the Enter key. sender is the menu, item is the item in the menu above containing the text, and index is the index of the item in the menu
             {
-                if (item == newMenu)
+                if (item == infoItem)
                 {
                     BigMessageThread.MessageInstance.ShowSimpleShard("Info", "AddonPeds v3.0\rDeveloped by Obteto - http://obteto.example", 5000);
                 }
