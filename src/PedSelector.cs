@@ -80,7 +80,7 @@ namespace PedSelector {
             }
             else
             {
-                GTA.UI.Notify("Error: (" + PedName + ") was not found on peds.rpf");
+                UI.Notify("Error: (" + PedName + ") was not found on peds.rpf");
             }
             Ped.MarkAsNoLongerNeeded();
         }
